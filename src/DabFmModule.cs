@@ -1,6 +1,9 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Runtime.InteropServices;
+using Microsoft.VisualBasic;
 
 namespace DabFmSa1
 {
@@ -277,6 +280,66 @@ namespace DabFmSa1
         /// </summary>
         public static SteBBEData BBEData;
         public static TSetup SetupData;
+
+        /// <summary>
+        /// Writes SetupData to SetupFile: the whole structure, field by field in declaration order.
+        /// </summary>
+        public static void SaveSetup()
+        {
+            File.Delete(SetupFile);
+            int fileNumber = FileSystem.FreeFile();
+            FileSystem.FileOpen(fileNumber, SetupFile, OpenMode.Binary, OpenAccess.Write);
+            try { FileSystem.FilePut(fileNumber, SetupData); }
+            finally { FileSystem.FileClose(fileNumber); }
+        }
+
+        /// <summary>
+        /// Reads SetupData back from SetupFile, then builds the Font and Color fields from it.
+        /// Returns false, leaving everything as it is, when there is no SetupFile yet.
+        /// </summary>
+        public static bool LoadSetup()
+        {
+            if (!File.Exists(SetupFile))
+                return false;
+            ValueType setup = SetupData;
+            int fileNumber = FileSystem.FreeFile();
+            FileSystem.FileOpen(fileNumber, SetupFile, OpenMode.Binary, OpenAccess.Read);
+            try { FileSystem.FileGet(fileNumber, ref setup); }
+            finally { FileSystem.FileClose(fileNumber); }
+            SetupData = (TSetup)setup;
+
+            StatusInfoFont = SetupFont(StatusInfoFont, SetupData.StatusInfoFontName, SetupData.StatusInfoSize, SetupData.StatusInfoStyle);
+            PresetFont = SetupFont(PresetFont, SetupData.PresetFontName, SetupData.PresetSize, SetupData.PresetStyle);
+            SigStrengthFont = SetupFont(SigStrengthFont, SetupData.SigStrengthFontName, SetupData.SigStrengthSize, SetupData.SigStrengthStyle);
+            DABFMTextFont = SetupFont(DABFMTextFont, SetupData.DABFMTextFontName, SetupData.DABFMTextSize, SetupData.DABFMTextStyle);
+            BigGeneralFont = SetupFont(BigGeneralFont, SetupData.BigGeneralFontName, SetupData.BigGeneralSize, SetupData.BigGeneralStyle);
+            ProgramNameFont = SetupFont(ProgramNameFont, SetupData.ProgramNameFontName, SetupData.ProgramNameSize, SetupData.ProgramNameStyle);
+            TimeFont = SetupFont(TimeFont, SetupData.TimeFontName, SetupData.TimeSize, SetupData.TimeStyle);
+            ProgramTextFont = SetupFont(ProgramTextFont, SetupData.ProgramTextFontName, SetupData.ProgramTextSize, SetupData.ProgramTextStyle);
+            PresetWideFont = SetupFont(PresetWideFont, SetupData.PresetWideFontName, SetupData.PresetWideSize, SetupData.PresetWideStyle);
+
+            StatusInfoColor = ColorTranslator.FromHtml(SetupData.StatusInfoColor);
+            PresetColor = ColorTranslator.FromHtml(SetupData.PresetColor);
+            SigStrengthColor = ColorTranslator.FromHtml(SetupData.SigStrengthColor);
+            DABFMTextColor = ColorTranslator.FromHtml(SetupData.DABFMTextColor);
+            BigGeneralColor = ColorTranslator.FromHtml(SetupData.BigGeneralColor);
+            ProgramNameColor = ColorTranslator.FromHtml(SetupData.ProgramNameColor);
+            TimeColor = ColorTranslator.FromHtml(SetupData.TimeColor);
+            ProgramTextColor = ColorTranslator.FromHtml(SetupData.ProgramTextColor);
+            PresetWideColor = ColorTranslator.FromHtml(SetupData.PresetWideColor);
+            return true;
+        }
+
+        /// <summary>
+        /// An element with no font name, or no size above zero, keeps the font it has.
+        /// </summary>
+        private static Font SetupFont(Font current, string name, int size, FontStyle style)
+        {
+            if (string.IsNullOrEmpty(name) || size <= 0)
+                return current;
+            return new Font(name, size, style);
+        }
+
         #region "radio function calls"
         [DllImport("keystonecomm.dll", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
         public static extern int CommVersion();
