@@ -21,9 +21,9 @@ namespace DabFmSa1
         public enum Selected
         {
             Cancel,
-            Option1, // '== 1
-            Option2, // '== 2
-            Option3 // '== 3
+            Option1, // == 1
+            Option2, // == 2
+            Option3 // == 3
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace DabFmSa1
         /// Radio.ini in the application folder.
         /// </summary>
         public struct TSetup
-                {
+        {
             public int MainHeight;
             public int MainWidth;
             public byte MainScreenState;
@@ -222,14 +222,14 @@ namespace DabFmSa1
             public byte SpareB3;
             public byte SpareB4;
             public bool SpareTF2;
-            public bool SpareTF3;   
+            public bool SpareTF3;
             public bool SpareTF4;
-	        /// <summary>
-	        /// Despite sitting among the spare fields, this slot has a name and is in use.
-	        /// </summary>
-	        public string ModulePID;
+            /// <summary>
+            /// Despite sitting among the spare fields, this slot has a name and is in use.
+            /// </summary>
+            public string ModulePID;
             public string SpareStr2;
-#endregion
+            #endregion
         }
 
 
