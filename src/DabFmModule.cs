@@ -442,7 +442,7 @@ namespace DabFmSa1
         public static extern bool DABAutoSearch(byte startindex, byte endindex);
 
         [DllImport("keystonecomm.dll", CharSet = CharSet.Unicode, ExactSpelling = true, SetLastError = true)]
-        public static extern bool GetEnsembleName(int dabIndex, sbyte namemode, [MarshalAs(UnmanagedType.VBByRefStr)] ref string programName);
+        public static extern bool GetEnsembleName(int dabIndex, sbyte namemode, [MarshalAs(UnmanagedType.VBByRefStr)] ref string ensembleName);
 
         [DllImport("keystonecomm.dll", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
         public static extern short GetDataRate();

@@ -242,12 +242,12 @@ int GetProgramName(signed char mode, int dabIndex, signed char namemode, char *p
     return 1;
 }
 
-int GetEnsembleName(int dabIndex, signed char namemode, char *programName)
+int GetEnsembleName(int dabIndex, signed char namemode, char *ensembleName)
 {
     (void)namemode;
     if (!listed(dabIndex))
         return 0;
-    put_string(programName, listed(dabIndex)->ensemble, NAME_LEN);
+    put_string(ensembleName, listed(dabIndex)->ensemble, NAME_LEN);
     return 1;
 }
 
